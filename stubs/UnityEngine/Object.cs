@@ -32,7 +32,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object o) => Engine.destroying.Add(o as GameObject ?? ((Component)o).gameObject);
+        public static void Destroy(Object o) => Engine.destroying.Add((GameObject)o);
     }
 
     public class GameObject : Object
