@@ -60,8 +60,8 @@ public class ComboManager : MonoBehaviour {
 		{
 			ResetCombo();
 		}
-		// The B key raises the combo with no upper limit, unlike TickCombo.
-		if (Input.GetKeyDown (KeyCode.B))
+		// The B key raises the combo, capped at 8 like TickCombo.
+		if (Input.GetKeyDown (KeyCode.B) && ComboState < 8)
 		{
 			ComboState++;
 		}

@@ -145,7 +145,7 @@ public class IA_Croco : MonoBehaviour
             transform.up = VectorMove;
         }
               
-        transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, transform.position.z);
+        transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, 0);
 
         // Within 5 units a new random target is picked; the x range reaches 5 past the right edge,
         // and y 5 beyond top and bottom.
@@ -167,7 +167,7 @@ public class IA_Croco : MonoBehaviour
 
             transform.up = VectorMove;
 
-            transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, transform.position.z);
+            transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, 0);
         }
         else
         {
@@ -203,7 +203,7 @@ public class IA_Croco : MonoBehaviour
                 VectorMoveUnit.x = VectorMove.x / fRange;
                 VectorMoveUnit.y = VectorMove.y / fRange;
 
-                transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, transform.position.z);
+                transform.position = transform.position + new Vector3(VectorMoveUnit.x * fSpeed * Time.deltaTime, VectorMoveUnit.y * fSpeed * Time.deltaTime, 0);
             }
           
         }

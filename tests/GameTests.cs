@@ -209,6 +209,7 @@ public class GameTests
     {
         Game();
         IA_Croco croco = Get<IA_Croco>("Croco");
+        croco.transform.position = new Vector3(-4, -2, 1);
         Enemies[0].GetComponent<EntityAnimation>().bDeath = true;
         for (int i = 0; i < 1500 && croco.iPyramideEaten == 0; i++) Scenes.Frame();
         Assert.Null(GameObject.FindGameObjectWithTag("PYRAMIDE"));
@@ -220,6 +221,7 @@ public class GameTests
         Assert.True(PlayerPrefs.GetInt("CurrentScore") > score);
         Assert.Equal(0, croco.iPyramideEaten);
         Assert.Equal(0.3f, croco.transform.localScale.x, 2);
+        Assert.Equal(1, croco.transform.position.z);
         Scenes.Frame();
         Assert.Null(GameObject.Find("ButtonCroco"));
     }
