@@ -99,7 +99,7 @@ public class IAManager : MonoBehaviour {
 		// array is non-empty.
 		if(_rand != TabPrefabEntity.Length)
 		{
-			GameObject go = Instantiate(TabPrefabEntity[_rand], transform.position, transform.rotation) as GameObject;
+			Instantiate(TabPrefabEntity[_rand], transform.position, transform.rotation);
 		}
 	}
 }
